@@ -808,7 +808,7 @@ namespace valleVia
                     waveOutDevice = new WaveOut();
                     mainOutputStream = CreateInputStream(gCls.cur_oebDir + "\\audio\\" + sm_File);
                     waveOutDevice.Init(mainOutputStream);
-                    waveOutDevice.PlaybackStopped += new EventHandler(waveOutDevice_PlaybackStopped);
+                    waveOutDevice.PlaybackStopped += new EventHandler<StoppedEventArgs>(waveOutDevice_PlaybackStopped);
 
                     sl_timer.Enabled = true;
                     waveOutDevice.Play(); 
