@@ -108,18 +108,18 @@ namespace valleVia
             try
             {
                 if (gCls.cur_bookid == "") { return; }
-                string epub_dir = Application.StartupPath + "\\Lib\\" + gCls.cur_bookid;
+                string epub_dir = Application.StartupPath + "/Lib/" + gCls.cur_bookid;
                 gCls.cur_epubFolder = epub_dir;
 
-                if (!File.Exists(epub_dir + "\\META-INF\\container.xml")) { gCls.show_error("Invalid epub file : container.xml file not found"); return; }
+                if (!File.Exists(epub_dir + "/META-INF/container.xml")) { gCls.show_error("Invalid epub file : container.xml file not found"); return; }
 
-                string xml = File.ReadAllText(epub_dir + "\\META-INF\\container.xml");
+                string xml = File.ReadAllText(epub_dir + "/META-INF/container.xml");
 
                 if (!Regex.Match(xml, "full-path=\"(.+?)\"", RegexOptions.IgnoreCase).Success) { gCls.show_error("Invalid epub file : check container.xml"); return; }
 
                 string opf_path = Regex.Match(xml, "full-path=\"(.+?)\"", RegexOptions.IgnoreCase).Groups[1].Value;
-                string oeb_dir = epub_dir + "\\" + opf_path.Split('/')[0];
-                opf_path = epub_dir + "\\" + opf_path.Replace("/", "\\");
+                string oeb_dir = epub_dir + "/" + opf_path.Split('/')[0];
+                opf_path = epub_dir + "/" + opf_path;
 
                 gCls.cur_oebDir = oeb_dir;
 
@@ -337,16 +337,16 @@ namespace valleVia
                             c_file = Regex.Replace(c_file, "href=\"http:(.+?)\"", "");
                             System.IO.File.WriteAllText(htmlList[i].ToString(), c_file);
 
-                            string css1 = System.IO.File.ReadAllText(gCls.cur_epubFolder + "\\OEBPS\\styles\\page.css");
+                            string css1 = System.IO.File.ReadAllText(gCls.cur_epubFolder + "/OEBPS/styles/page.css");
                             css1 = Regex.Replace(css1, "width:\\s*(\\d+)", "width:" + gCls.cur_Width.ToString());
                             css1 = Regex.Replace(css1, "height:\\s*(\\d+)", "height:" + gCls.cur_Height.ToString());
 
                             int cs_val = gCls.cur_Width * 17 / 470;
                             css1 = Regex.Replace(css1, "font-size:\\s*(\\d+)", "font-size:" + cs_val.ToString());
 
-                            System.IO.File.WriteAllText(gCls.cur_epubFolder + "\\OEBPS\\styles\\page.css", css1);
+                            System.IO.File.WriteAllText(gCls.cur_epubFolder + "/OEBPS/styles/page.css", css1);
 
-                            string css2 = System.IO.File.ReadAllText(gCls.cur_epubFolder + "\\OEBPS\\styles\\style.css");
+                            string css2 = System.IO.File.ReadAllText(gCls.cur_epubFolder + "/OEBPS/styles/style.css");
                             css2 = css2.Replace("\r", "");
                             css2 = css2.Replace("\n", "");
                             r = new Regex("/\\*\\[(\\d+),(\\d+)\\]\\*/", RegexOptions.IgnoreCase);
@@ -444,7 +444,7 @@ namespace valleVia
 
 
                                     css_new = css_new + "/*[" + gCls.cur_Width.ToString() + "," + gCls.cur_Height.ToString() + "]*/\n";
-                                    System.IO.File.WriteAllText(gCls.cur_epubFolder + "\\OEBPS\\styles\\style.css", css_new);
+                                    System.IO.File.WriteAllText(gCls.cur_epubFolder + "/OEBPS/styles/style.css", css_new);
                                 }
                             }
                         }
@@ -471,7 +471,7 @@ namespace valleVia
                 ArrayList htmlFiles = new ArrayList();
                 if (pageNum == 0)
                 {
-                    htmlFiles.Add(gCls.cur_oebDir + "\\" + gCls.html_pages[0].ToString().Replace("/", "\\"));
+                    htmlFiles.Add(gCls.cur_oebDir + "/" + gCls.html_pages[0].ToString());
                     resize_html(htmlFiles);
 
                     string url = gCls.cur_oebDir.Replace("\\", "/");
@@ -489,11 +489,11 @@ namespace valleVia
                 int pgnumR = pageNum + 1;
 
                 string lPage = gCls.html_pages[pgnumL].ToString();
-                htmlFiles.Add(gCls.cur_oebDir + "\\" + gCls.html_pages[pgnumL].ToString().Replace("/", "\\"));
+                htmlFiles.Add(gCls.cur_oebDir + "/" + gCls.html_pages[pgnumL].ToString());
 
                 if (pgnumR <= gCls.html_pages.Count - 1)
                 {
-                    htmlFiles.Add(gCls.cur_oebDir + "\\" + gCls.html_pages[pgnumR].ToString().Replace("/", "\\"));
+                    htmlFiles.Add(gCls.cur_oebDir + "/" + gCls.html_pages[pgnumR].ToString());
                 }
 
                 resize_html(htmlFiles);
@@ -526,7 +526,7 @@ namespace valleVia
             try
             {
                 string fileName = Path.GetFileNameWithoutExtension(epubFilePath);
-                string epub_dir = Application.StartupPath + "\\Lib\\" + fileName;
+                string epub_dir = Application.StartupPath + "/Lib/" + fileName;
                 if (Directory.Exists(epub_dir))
                 {
                     DialogResult dr = MessageBox.Show("File already existed in library, Do you want override?", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -540,10 +540,10 @@ namespace valleVia
                 }
 
 
-                File.Copy(epubFilePath, Application.StartupPath + "\\Lib\\" + fileName + ".zip", true);
+                File.Copy(epubFilePath, Application.StartupPath + "/Lib/" + fileName + ".zip", true);
 
-                ZipFile zfile = ZipFile.Read(Application.StartupPath + "\\Lib\\" + fileName + ".zip");
-                string base_dir = Path.GetFullPath(epub_dir).TrimEnd('\\') + "\\";
+                ZipFile zfile = ZipFile.Read(Application.StartupPath + "/Lib/" + fileName + ".zip");
+                string base_dir = Path.GetFullPath(epub_dir).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 foreach (ZipEntry zen in zfile)
                 {
                     string target = Path.GetFullPath(Path.Combine(base_dir, zen.FileName));
@@ -555,15 +555,15 @@ namespace valleVia
                 }
                 zfile.Dispose();
 
-                if (!File.Exists(epub_dir + "\\META-INF\\container.xml")) { gCls.show_error("Invalid epub file : container.xml file not found"); return; }
+                if (!File.Exists(epub_dir + "/META-INF/container.xml")) { gCls.show_error("Invalid epub file : container.xml file not found"); return; }
 
-                string xml = File.ReadAllText(epub_dir + "\\META-INF\\container.xml");
+                string xml = File.ReadAllText(epub_dir + "/META-INF/container.xml");
 
                 if (!Regex.Match(xml, "full-path=\"(.+?)\"", RegexOptions.IgnoreCase).Success) { gCls.show_error("Invalid epub file : check container.xml"); return; }
 
                 string opf_path = Regex.Match(xml, "full-path=\"(.+?)\"", RegexOptions.IgnoreCase).Groups[1].Value;
-                string oeb_dir = epub_dir + "\\" + opf_path.Split('/')[0];
-                opf_path = epub_dir + "\\" + opf_path.Replace("/", "\\");
+                string oeb_dir = epub_dir + "/" + opf_path.Split('/')[0];
+                opf_path = epub_dir + "/" + opf_path;
                 XmlDocument xdoc = new XmlDocument();
                 xdoc.XmlResolver = null;
                 string xmlc = System.IO.File.ReadAllText(opf_path);
@@ -650,7 +650,7 @@ namespace valleVia
                 if (cover_path == "") { gCls.show_error("Invalid file : cover image path not found"); return; }
 
                 XmlDocument xlib = new XmlDocument();
-                string xmlc_lib = System.IO.File.ReadAllText(Application.StartupPath + "\\Lib\\lib.xml");
+                string xmlc_lib = System.IO.File.ReadAllText(Application.StartupPath + "/Lib/lib.xml");
                 StringReader srlib = new StringReader(xmlc_lib);
                 xlib.Load(srlib);
                 srlib.Close();
@@ -695,11 +695,11 @@ namespace valleVia
                 }
                 catch { }
 
-                xlib.Save(Application.StartupPath + "\\Lib\\lib.xml");
+                xlib.Save(Application.StartupPath + "/Lib/lib.xml");
 
-                Directory.Move(epub_dir, Application.StartupPath + "\\Lib\\" + iuid);
+                Directory.Move(epub_dir, Application.StartupPath + "/Lib/" + iuid);
 
-                try { File.Delete(Application.StartupPath + "\\Lib\\" + fileName + ".zip"); }
+                try { File.Delete(Application.StartupPath + "/Lib/" + fileName + ".zip"); }
                 catch { }
 
                 FLib frm = new FLib();
@@ -806,7 +806,7 @@ namespace valleVia
                     catch { }
 
                     waveOutDevice = new WaveOut();
-                    mainOutputStream = CreateInputStream(gCls.cur_oebDir + "\\audio\\" + sm_File);
+                    mainOutputStream = CreateInputStream(gCls.cur_oebDir + "/audio/" + sm_File);
                     waveOutDevice.Init(mainOutputStream);
                     waveOutDevice.PlaybackStopped += new EventHandler<StoppedEventArgs>(waveOutDevice_PlaybackStopped);
 
@@ -830,7 +830,7 @@ namespace valleVia
                     gCls.a_play_next = false;
                     gCls.cur_p_side = "right";
                     System.Threading.Thread.Sleep(500);
-                    read_smile(gCls.cur_oebDir + "\\" + gCls.smil_pages[gCls.cur_pagenum + 1].ToString().Replace("/", "\\"));
+                    read_smile(gCls.cur_oebDir + "/" + gCls.smil_pages[gCls.cur_pagenum + 1].ToString());
 
                 }
                 else if (chk_autoturn.Checked)
@@ -889,7 +889,7 @@ namespace valleVia
                 string sm_page = "";
                 if (tpage == 0 && gCls.smil_pages[0].ToString() != "")
                 {
-                    sm_page = gCls.cur_oebDir + "\\" + gCls.smil_pages[0].ToString().Replace("/", "\\");
+                    sm_page = gCls.cur_oebDir + "/" + gCls.smil_pages[0].ToString();
                     gCls.a_play_next = false;
                     gCls.cur_p_side = "right";
                     this.read_smile(sm_page);
@@ -898,7 +898,7 @@ namespace valleVia
                 else
                 {
                     if (gCls.smil_pages[tpage].ToString() == "") { return; }
-                    sm_page = gCls.cur_oebDir + "\\" + gCls.smil_pages[tpage].ToString().Replace("/", "\\");
+                    sm_page = gCls.cur_oebDir + "/" + gCls.smil_pages[tpage].ToString();
                     gCls.a_play_next = true;
                     gCls.cur_p_side = "left";
                     this.read_smile(sm_page);

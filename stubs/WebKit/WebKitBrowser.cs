@@ -16,6 +16,7 @@ namespace WebKit
 
         public bool IsWebBrowserContextMenuEnabled { get; set; }
 
+        // The page last navigated to.
         public Uri Url { get; set; }
 
         public DOM.Document Document
