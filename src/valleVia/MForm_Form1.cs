@@ -290,7 +290,7 @@ namespace valleVia
 
                         if (old_w != gCls.cur_Width.ToString() || old_h != gCls.cur_Height.ToString())
                         {
-                            c_file = Regex.Replace(c_file, "width=(\\d+),\\sheight=(\\d+)\"", "width=" + gCls.cur_Width.ToString() + ", height=\"" + gCls.cur_Height.ToString() + "\"");
+                            c_file = Regex.Replace(c_file, "width=(\\d+),\\sheight=(\\d+)\"", "width=" + gCls.cur_Width.ToString() + ", height=" + gCls.cur_Height.ToString() + "\"");
                             c_file = Regex.Replace(c_file, "width=\"(\\d+)\"", "width=\"" + gCls.cur_Width.ToString() + "\"");
                             c_file = Regex.Replace(c_file, "height=\"(\\d+)\"", "height=\"" + gCls.cur_Height.ToString() + "\"");
 
