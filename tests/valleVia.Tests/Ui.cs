@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using valleVia;
 
-// Drives the program as a user would: a fresh library, the main window, and the
-// dialogs it opens answered from a timer on the UI thread.
+// Drives the program as a user would: a fresh library and shared state as at a start,
+// the main window, and the dialogs it opens answered from a timer on the UI thread.
 public abstract class UiTest : IDisposable
 {
     protected readonly string lib = Path.Combine(Application.StartupPath, "Lib");
@@ -21,6 +20,7 @@ public abstract class UiTest : IDisposable
         foreach (string dir in Directory.GetDirectories(lib)) { Directory.Delete(dir, true); }
         File.WriteAllText(Path.Combine(lib, "lib.xml"), "<library><uid>0</uid><books /></library>");
         gCls.cur_bookid = "";
+        gCls.start_read = false;
         form = new MForm();
         form.Show();
         Application.DoEvents();
