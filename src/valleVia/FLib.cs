@@ -26,7 +26,7 @@ namespace valleVia
                     string cover = lib_dir + id + "/OEBPS/" + book.GetAttribute("cover");
                     if (File.Exists(cover))
                     {
-                        img_covers.Images.Add(id, Image.FromFile(cover));
+                        using (Image cover_image = Image.FromFile(cover)) { img_covers.Images.Add(id, new Bitmap(cover_image)); }
                     }
                     ListViewItem item = new ListViewItem(new string[] { book.GetAttribute("name"), book.GetAttribute("author") }, id);
                     item.Name = id;

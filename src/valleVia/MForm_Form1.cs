@@ -143,7 +143,7 @@ namespace valleVia
                     {
                         if (mnode.Attributes.Count > 0)
                         {
-                            if (mnode.Attributes["name"].Value == "cover")
+                            if (mnode.Attributes["name"]?.Value == "cover")
                             {
                                 def_cover = mnode.Attributes["content"].Value;
                             }
@@ -231,7 +231,7 @@ namespace valleVia
                 }
 
                 nlist = xdoc.DocumentElement.GetElementsByTagName("item");
-                foreach (XmlNode xx in nlist)
+                foreach (XmlNode xx in nlist.Cast<XmlNode>().OrderBy(n => gCls.pageid_list.IndexOf(n.Attributes["id"].InnerText)))
                 {
                     string id = xx.Attributes["id"].InnerText;
                     string href = xx.Attributes["href"].InnerText;
@@ -297,41 +297,31 @@ namespace valleVia
                             Regex g = new Regex("left:\\s*(\\d+)", RegexOptions.IgnoreCase);
                             if (g.Match(c_file).Success)
                             {
-                                int old_left = int.Parse(g.Match(c_file).Groups[1].Value);
-                                int cal_left = old_left * gCls.cur_Width / int.Parse(old_w);
-                                c_file = g.Replace(c_file, "left: " + cal_left.ToString());
+                                c_file = g.Replace(c_file, m => "left: " + (int.Parse(m.Groups[1].Value) * gCls.cur_Width / int.Parse(old_w)).ToString());
                             }
 
                             g = new Regex("top:\\s*(\\d+)", RegexOptions.IgnoreCase);
                             if (g.Match(c_file).Success)
                             {
-                                int old_top = int.Parse(g.Match(c_file).Groups[1].Value);
-                                int cal_top = old_top * gCls.cur_Height / int.Parse(old_h);
-                                c_file = g.Replace(c_file, "top: " + cal_top.ToString());
+                                c_file = g.Replace(c_file, m => "top: " + (int.Parse(m.Groups[1].Value) * gCls.cur_Height / int.Parse(old_h)).ToString());
                             }
 
                             g = new Regex("width:\\s*(\\d+)px", RegexOptions.IgnoreCase);
                             if (g.Match(c_file).Success)
                             {
-                                int old_val = int.Parse(g.Match(c_file).Groups[1].Value);
-                                int cal_val = old_val * gCls.cur_Width / int.Parse(old_w);
-                                c_file = g.Replace(c_file, "width:" + cal_val.ToString() + "px");
+                                c_file = g.Replace(c_file, m => "width:" + (int.Parse(m.Groups[1].Value) * gCls.cur_Width / int.Parse(old_w)).ToString() + "px");
                             }
 
                             g = new Regex("height:\\s*(\\d+)px", RegexOptions.IgnoreCase);
                             if (g.Match(c_file).Success)
                             {
-                                int old_val = int.Parse(g.Match(c_file).Groups[1].Value);
-                                int cal_val = old_val * gCls.cur_Height / int.Parse(old_h);
-                                c_file = g.Replace(c_file, "height:" + cal_val.ToString() + "px");
+                                c_file = g.Replace(c_file, m => "height:" + (int.Parse(m.Groups[1].Value) * gCls.cur_Height / int.Parse(old_h)).ToString() + "px");
                             }
 
                             g = new Regex("font-size:\\s*(\\d+)", RegexOptions.IgnoreCase);
                             if (g.Match(c_file).Success)
                             {
-                                int old_font = int.Parse(g.Match(c_file).Groups[1].Value);
-                                int cal_font = old_font * gCls.cur_Width / int.Parse(old_w);
-                                c_file = g.Replace(c_file, "font-size: " + cal_font.ToString());
+                                c_file = g.Replace(c_file, m => "font-size: " + (int.Parse(m.Groups[1].Value) * gCls.cur_Width / int.Parse(old_w)).ToString());
                             }
 
                             c_file = Regex.Replace(c_file, "href=\"http:(.+?)\"", "");
@@ -362,7 +352,7 @@ namespace valleVia
                                 {
                                     MatchCollection mc = Regex.Matches(css2, "\\.(.+?)\\{(.+?)\\}", RegexOptions.IgnoreCase);
                                     MatchCollection _mc = Regex.Matches(css2, "\\@(.+?)\\{(.+?)\\}\\}", RegexOptions.IgnoreCase);
-                                    string css_new = "";
+                                    string css_new = r.Replace(css2, "");
                                     foreach (Match xm in mc)
                                     {
                                         string xml_val = xm.Value;
@@ -370,37 +360,29 @@ namespace valleVia
                                         g = new Regex("top:\\s*(\\d+)", RegexOptions.IgnoreCase);
                                         if (g.Match(xml_val).Success)
                                         {
-                                            int old_top = int.Parse(g.Match(xml_val).Groups[1].Value);
-                                            int cal_top = old_top * gCls.cur_Height / int.Parse(old_h);
-                                            xml_val = g.Replace(xml_val, "top:" + cal_top.ToString());
+                                            xml_val = g.Replace(xml_val, m => "top:" + (int.Parse(m.Groups[1].Value) * gCls.cur_Height / int.Parse(old_css_h)).ToString());
                                         }
 
                                         g = new Regex("left:\\s*(\\d+)", RegexOptions.IgnoreCase);
                                         if (g.Match(xml_val).Success)
                                         {
-                                            int old_left = int.Parse(g.Match(xml_val).Groups[1].Value);
-                                            int cal_left = old_left * gCls.cur_Width / int.Parse(old_w);
-                                            xml_val = g.Replace(xml_val, "left:" + cal_left.ToString());
+                                            xml_val = g.Replace(xml_val, m => "left:" + (int.Parse(m.Groups[1].Value) * gCls.cur_Width / int.Parse(old_css_w)).ToString());
                                         }
 
                                         g = new Regex("width:\\s*(\\d+)", RegexOptions.IgnoreCase);
                                         if (g.Match(xml_val).Success)
                                         {
-                                            int old_val = int.Parse(g.Match(xml_val).Groups[1].Value);
-                                            int cal_val = old_val * gCls.cur_Width / int.Parse(old_w);
-                                            xml_val = g.Replace(xml_val, "width:" + cal_val.ToString());
+                                            xml_val = g.Replace(xml_val, m => "width:" + (int.Parse(m.Groups[1].Value) * gCls.cur_Width / int.Parse(old_css_w)).ToString());
                                         }
 
                                         g = new Regex("height:\\s*(\\d+)", RegexOptions.IgnoreCase);
                                         if (g.Match(xml_val).Success)
                                         {
-                                            int old_val = int.Parse(g.Match(xml_val).Groups[1].Value);
-                                            int cal_val = old_val * gCls.cur_Height / int.Parse(old_h);
-                                            xml_val = g.Replace(xml_val, "height:" + cal_val.ToString());
+                                            xml_val = g.Replace(xml_val, m => "height:" + (int.Parse(m.Groups[1].Value) * gCls.cur_Height / int.Parse(old_css_h)).ToString());
                                         }
 
 
-                                        css_new = css_new + xml_val + "\n";
+                                        css_new = css_new.Replace(xm.Value, xml_val);
                                     }
                                     foreach (Match xm in _mc)
                                     {
@@ -409,37 +391,29 @@ namespace valleVia
                                         g = new Regex("top:\\s*(\\d+)", RegexOptions.IgnoreCase);
                                         if (g.Match(xml_val).Success)
                                         {
-                                            int old_top = int.Parse(g.Match(xml_val).Groups[1].Value);
-                                            int cal_top = old_top * gCls.cur_Height / int.Parse(old_h);
-                                            xml_val = g.Replace(xml_val, "top:" + cal_top.ToString());
+                                            xml_val = g.Replace(xml_val, m => "top:" + (int.Parse(m.Groups[1].Value) * gCls.cur_Height / int.Parse(old_css_h)).ToString());
                                         }
 
                                         g = new Regex("left:\\s*(\\d+)", RegexOptions.IgnoreCase);
                                         if (g.Match(xml_val).Success)
                                         {
-                                            int old_left = int.Parse(g.Match(xml_val).Groups[1].Value);
-                                            int cal_left = old_left * gCls.cur_Width / int.Parse(old_w);
-                                            xml_val = g.Replace(xml_val, "left:" + cal_left.ToString());
+                                            xml_val = g.Replace(xml_val, m => "left:" + (int.Parse(m.Groups[1].Value) * gCls.cur_Width / int.Parse(old_css_w)).ToString());
                                         }
 
                                         g = new Regex("width:\\s*(\\d+)", RegexOptions.IgnoreCase);
                                         if (g.Match(xml_val).Success)
                                         {
-                                            int old_val = int.Parse(g.Match(xml_val).Groups[1].Value);
-                                            int cal_val = old_val * gCls.cur_Width / int.Parse(old_w);
-                                            xml_val = g.Replace(xml_val, "width:" + cal_val.ToString());
+                                            xml_val = g.Replace(xml_val, m => "width:" + (int.Parse(m.Groups[1].Value) * gCls.cur_Width / int.Parse(old_css_w)).ToString());
                                         }
 
                                         g = new Regex("height:\\s*(\\d+)", RegexOptions.IgnoreCase);
                                         if (g.Match(xml_val).Success)
                                         {
-                                            int old_val = int.Parse(g.Match(xml_val).Groups[1].Value);
-                                            int cal_val = old_val * gCls.cur_Height / int.Parse(old_h);
-                                            xml_val = g.Replace(xml_val, "height:" + cal_val.ToString());
+                                            xml_val = g.Replace(xml_val, m => "height:" + (int.Parse(m.Groups[1].Value) * gCls.cur_Height / int.Parse(old_css_h)).ToString());
                                         }
 
 
-                                        css_new = css_new + xml_val + "\n";
+                                        css_new = css_new.Replace(xm.Value, xml_val);
                                     }
 
 
@@ -584,7 +558,7 @@ namespace valleVia
                     {
                         if (mnode.Attributes.Count > 0)
                         {
-                            if (mnode.Attributes["name"].Value == "cover")
+                            if (mnode.Attributes["name"]?.Value == "cover")
                             {
                                 def_cover = mnode.Attributes["content"].Value;
                             }
@@ -814,13 +788,14 @@ namespace valleVia
                     waveOutDevice.Play(); 
                 }
             }
-            catch { }
+            catch (Exception pe) { gCls.show_error(pe.Message.ToString()); }
         }
 
         public void waveOutDevice_PlaybackStopped(object sender, EventArgs e)
         {
             try
             {
+                if (sender != waveOutDevice || !gCls.start_read) { return; }
                 CloseWaveOut();
                 clear_highlight();
                 sl_timer.Enabled = false;
@@ -965,8 +940,8 @@ namespace valleVia
                 {
                     string[] data = gCls.smil_col[i].ToString().Split('|');
                     string owords = data[0];
-                    double ins = Convert.ToDouble(data[1]);
-                    double outs = Convert.ToDouble(data[2]);
+                    double ins = Convert.ToDouble(data[1], System.Globalization.CultureInfo.InvariantCulture);
+                    double outs = Convert.ToDouble(data[2], System.Globalization.CultureInfo.InvariantCulture);
 
                     if (cur_sec > ins && cur_sec < outs)
                     {

@@ -43,8 +43,10 @@ public class PageTests : UiTest
             XDocument.Parse(html);
             Assert.Contains("content=\"width=" + w + ", height=" + h + "\"", html);
             Assert.Contains("width:" + 235 * w / 470 + "px", html);
+            Assert.Contains("width:" + 141 * w / 470 + "px", html);
             Assert.Contains("width:" + w + "px;height:" + h + "px", File.ReadAllText(styles + "page.css"));
             Assert.EndsWith("/*[" + w + "," + h + "]*/\n", File.ReadAllText(styles + "style.css"));
+            Assert.Contains("p{margin:0}", File.ReadAllText(styles + "style.css"));
         }
         Assert.Empty(messages);
     }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using Xunit;
 
@@ -71,6 +72,16 @@ public class ReadingTests : UiTest
             Assert.True(WaitFor(() => !Highlighted(left), 2));
             Assert.False(WaitFor(() => Highlighted(left) || Highlighted(right) || Shown() != "page1.xhtml|page2.xhtml", 4));
         });
+        Assert.Empty(messages);
+    }
+
+    [Fact]
+    public void Reading_highlights_words_where_the_locale_writes_decimals_with_a_comma()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+        try { Answering(null, () => { StartReading(); read.PerformClick(); }); }
+        finally { CultureInfo.CurrentCulture = culture; }
         Assert.Empty(messages);
     }
 }
