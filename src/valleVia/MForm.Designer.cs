@@ -8,8 +8,8 @@ namespace valleVia
         private ComponentFactory.Krypton.Toolkit.KryptonPanel kryptonPanel1;
         private WebKit.WebKitBrowser LView;
         private WebKit.WebKitBrowser RView;
-        private ComponentFactory.Krypton.Toolkit.KryptonButton kryptonButton2;
-        private ComponentFactory.Krypton.Toolkit.KryptonButton kryptonButton1;
+        private ComponentFactory.Krypton.Toolkit.KryptonButton btn_previous;
+        private ComponentFactory.Krypton.Toolkit.KryptonButton btn_next;
         private System.Windows.Forms.GroupBox nav_group;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
         private System.Windows.Forms.ToolStripStatusLabel lb_booktitle;
@@ -68,8 +68,8 @@ namespace valleVia
             this.chk_autoturn = new System.Windows.Forms.CheckBox();
             this.btn_read = new ComponentFactory.Krypton.Toolkit.KryptonButton();
             this.nav_group = new System.Windows.Forms.GroupBox();
-            this.kryptonButton1 = new ComponentFactory.Krypton.Toolkit.KryptonButton();
-            this.kryptonButton2 = new ComponentFactory.Krypton.Toolkit.KryptonButton();
+            this.btn_next = new ComponentFactory.Krypton.Toolkit.KryptonButton();
+            this.btn_previous = new ComponentFactory.Krypton.Toolkit.KryptonButton();
             this.RView = new WebKit.WebKitBrowser();
             this.LView = new WebKit.WebKitBrowser();
             this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
@@ -194,31 +194,31 @@ namespace valleVia
             // nav_group
             // 
             this.nav_group.BackColor = System.Drawing.Color.Transparent;
-            this.nav_group.Controls.Add(this.kryptonButton1);
-            this.nav_group.Controls.Add(this.kryptonButton2);
+            this.nav_group.Controls.Add(this.btn_next);
+            this.nav_group.Controls.Add(this.btn_previous);
             this.nav_group.Location = new System.Drawing.Point(282, 227);
             this.nav_group.Name = "nav_group";
             this.nav_group.Size = new System.Drawing.Size(195, 44);
             this.nav_group.TabIndex = 5;
             this.nav_group.TabStop = false;
             // 
-            // kryptonButton1
+            // btn_next
             // 
-            this.kryptonButton1.Location = new System.Drawing.Point(100, 10);
-            this.kryptonButton1.Name = "kryptonButton1";
-            this.kryptonButton1.Size = new System.Drawing.Size(88, 29);
-            this.kryptonButton1.TabIndex = 2;
-            this.kryptonButton1.Values.Text = "&Next - >";
-            this.kryptonButton1.Click += new System.EventHandler(this.kryptonButton1_Click);
+            this.btn_next.Location = new System.Drawing.Point(100, 10);
+            this.btn_next.Name = "btn_next";
+            this.btn_next.Size = new System.Drawing.Size(88, 29);
+            this.btn_next.TabIndex = 2;
+            this.btn_next.Values.Text = "&Next - >";
+            this.btn_next.Click += new System.EventHandler(this.btn_next_Click);
             // 
-            // kryptonButton2
+            // btn_previous
             // 
-            this.kryptonButton2.Location = new System.Drawing.Point(6, 10);
-            this.kryptonButton2.Name = "kryptonButton2";
-            this.kryptonButton2.Size = new System.Drawing.Size(88, 29);
-            this.kryptonButton2.TabIndex = 3;
-            this.kryptonButton2.Values.Text = "< - &Previous";
-            this.kryptonButton2.Click += new System.EventHandler(this.kryptonButton2_Click);
+            this.btn_previous.Location = new System.Drawing.Point(6, 10);
+            this.btn_previous.Name = "btn_previous";
+            this.btn_previous.Size = new System.Drawing.Size(88, 29);
+            this.btn_previous.TabIndex = 3;
+            this.btn_previous.Values.Text = "< - &Previous";
+            this.btn_previous.Click += new System.EventHandler(this.btn_previous_Click);
             // 
             // RView
             // 

@@ -685,7 +685,7 @@ namespace valleVia
             catch (Exception er) { gCls.show_error("Invalid File : " + er.Message.ToString()); }
         } // open_epub
 
-        private void kryptonButton1_Click(object sender, EventArgs e)
+        private void btn_next_Click(object sender, EventArgs e)
         {
             goto_next();
         }
@@ -709,7 +709,7 @@ namespace valleVia
             catch (Exception pe) { gCls.show_error(pe.Message.ToString()); }
         }
 
-        private void kryptonButton2_Click(object sender, EventArgs e)
+        private void btn_previous_Click(object sender, EventArgs e)
         {
             goto_previous();
         }

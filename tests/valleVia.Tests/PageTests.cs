@@ -11,7 +11,7 @@ public class PageTests : UiTest
     public void Next_and_Previous_turn_spreads_and_stop_at_either_end()
     {
         string turns = Open("Five Pages", 5);
-        Button next = Find<Button>("kryptonButton1"), previous = Find<Button>("kryptonButton2");
+        Button next = Find<Button>("btn_next"), previous = Find<Button>("btn_previous");
 
         Answering(null, () =>
         {
@@ -36,7 +36,7 @@ public class PageTests : UiTest
         foreach (Size size in new[] { new Size(900, 700), new Size(1100, 800) })
         {
             form.Size = size;
-            Answering(null, () => { Find<Button>("kryptonButton1").PerformClick(); Find<Button>("kryptonButton2").PerformClick(); });
+            Answering(null, () => { Find<Button>("btn_next").PerformClick(); Find<Button>("btn_previous").PerformClick(); });
             int w = gCls.cur_Width, h = gCls.cur_Height;
 
             string html = File.ReadAllText(page);

@@ -38,7 +38,7 @@ public class ReadingTests : UiTest
     // Spread 1|2 of the book, whose pages 1 and 2 are read aloud; Auto Turn ON, Start Reading.
     private void StartReading()
     {
-        Find<Button>("kryptonButton1").PerformClick();
+        Find<Button>("btn_next").PerformClick();
         Assert.True(Find<Control>("audio_nav").Visible);
         Find<CheckBox>("chk_autoturn").Checked = true;
         read.PerformClick();
