@@ -960,7 +960,7 @@ namespace valleVia
             catch { }
         }
 
-        private void aboutToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             show_about();
         }
