@@ -37,8 +37,6 @@ namespace valleVia
             else
             {
                 this.WindowState = FormWindowState.Maximized;
-                int tmp_width = this.Width;
-                int tmp_height = this.Height;
 
                 int ch = this.Height * 689 / 836;
                 int cw = ch * 750 / 1088;
@@ -271,11 +269,9 @@ namespace valleVia
         {
             try
             {
-                ArrayList htmlList = new ArrayList();
-                htmlList = htmlFiles;
-                for (int i = 0; i < htmlList.Count; i++)
+                for (int i = 0; i < htmlFiles.Count; i++)
                 {
-                    string c_file = System.IO.File.ReadAllText(htmlList[i].ToString());
+                    string c_file = System.IO.File.ReadAllText(htmlFiles[i].ToString());
 
                     if (c_file.IndexOf("<img src=\"../images/cover.jpg\" alt=\"\" />") != -1)
                     {
@@ -325,7 +321,7 @@ namespace valleVia
                             }
 
                             c_file = Regex.Replace(c_file, "href=\"http:(.+?)\"", "");
-                            System.IO.File.WriteAllText(htmlList[i].ToString(), c_file);
+                            System.IO.File.WriteAllText(htmlFiles[i].ToString(), c_file);
 
                             string css1 = System.IO.File.ReadAllText(gCls.cur_epubFolder + "/OEBPS/styles/page.css");
                             css1 = Regex.Replace(css1, "width:\\s*(\\d+)", "width:" + gCls.cur_Width.ToString());
@@ -860,7 +856,6 @@ namespace valleVia
             try
             {
                 int tpage = gCls.cur_pagenum;
-                int tpagen = gCls.cur_pagenum + 1;
                 string sm_page = "";
                 if (tpage == 0 && gCls.smil_pages[0].ToString() != "")
                 {
