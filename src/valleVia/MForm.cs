@@ -742,7 +742,7 @@ namespace valleVia
             
         }
 
-        public void read_smile(string sm_Page)
+        public void read_smil(string sm_Page)
         {
             try
             {
@@ -801,7 +801,7 @@ namespace valleVia
                     gCls.a_play_next = false;
                     gCls.cur_p_side = "right";
                     System.Threading.Thread.Sleep(500);
-                    read_smile(gCls.cur_oebDir + "/" + gCls.smil_pages[gCls.cur_pagenum + 1].ToString());
+                    read_smil(gCls.cur_oebDir + "/" + gCls.smil_pages[gCls.cur_pagenum + 1].ToString());
 
                 }
                 else if (chk_autoturn.Checked)
@@ -862,7 +862,7 @@ namespace valleVia
                     sm_page = gCls.cur_oebDir + "/" + gCls.smil_pages[0].ToString();
                     gCls.a_play_next = false;
                     gCls.cur_p_side = "right";
-                    this.read_smile(sm_page);
+                    this.read_smil(sm_page);
                     return;
                 }
                 else
@@ -871,7 +871,7 @@ namespace valleVia
                     sm_page = gCls.cur_oebDir + "/" + gCls.smil_pages[tpage].ToString();
                     gCls.a_play_next = true;
                     gCls.cur_p_side = "left";
-                    this.read_smile(sm_page);
+                    this.read_smil(sm_page);
                 }
             }
             catch (Exception pe) { gCls.show_error(pe.Message.ToString()); }
